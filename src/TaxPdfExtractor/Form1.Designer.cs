@@ -35,7 +35,6 @@ namespace TaxPdfExtractor
             txtFolder.Location = new Point(12, 56);
             txtFolder.Size     = new Size(640, 27);
             txtFolder.Font     = new Font("맑은 고딕", 10F);
-            txtFolder.PlaceholderText = "PDF 폴더 경로";
             txtFolder.ReadOnly = true;
 
             btnSelectFolder.Text     = "폴더 선택";

@@ -16,8 +16,7 @@ namespace TaxPdfExtractor
         {
             using var d = new FolderBrowserDialog
             {
-                Description = "PDF 파일이 있는 폴더를 선택하세요 (하위 폴더 포함 처리)",
-                UseDescriptionForTitle = true
+                Description = "PDF 파일이 있는 폴더를 선택하세요 (하위 폴더 포함 처리)"
             };
             if (d.ShowDialog() == DialogResult.OK)
                 txtFolder.Text = d.SelectedPath;
@@ -177,7 +176,7 @@ namespace TaxPdfExtractor
             try
             {
                 var (pass, report) = await Task.Run(() => ExcelExporter.RunSelfTest(50));
-                foreach (var line in report.Split('\n', StringSplitOptions.RemoveEmptyEntries))
+                foreach (var line in report.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries))
                     Log(line.TrimEnd());
                 MessageBox.Show(report, pass ? "테스트 통과" : "테스트 실패",
                     MessageBoxButtons.OK,

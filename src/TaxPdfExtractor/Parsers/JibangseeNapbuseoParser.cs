@@ -48,7 +48,7 @@ public static class JibangseeNapbuseoParser
             if (m.Success) return m.Value;
 
             // 자릿수가 다른 전자납부번호도 있으므로 "전자납부번호" 라벨 뒤 값 허용
-            m = Regex.Match(line, @"전자납\s*번\s*호\s*([\d\-]+)");
+            m = Regex.Match(line, @"전자납\s*부\s*번\s*호\s*([\d\-]+)");
             if (m.Success) return m.Groups[1].Value;
         }
         return "";

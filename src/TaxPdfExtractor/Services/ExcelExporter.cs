@@ -52,8 +52,8 @@ public static class ExcelExporter
         ];
 
         // 레코드에서 고객키(첫 번째 값)를 제외한 데이터 행
-        public static string[] DropKey(string[] cols) => cols[1..]; // 인덱스 1부터 끝까지 (0번은 고객키)
-        public static string[] DropKey(string[] row, bool _) => row[1..];
+        public static string[] DropKey(string[] cols) => cols.Skip(1).ToArray(); // 인덱스 1부터 끝까지 (0번은 고객키)
+        public static string[] DropKey(string[] row, bool _) => row.Skip(1).ToArray();
 
         public static string[] SingoNapbuRow(SingoNapbuRecord r) =>
             [r.고객키, r.관리번호, r.신고유형, r.성명, r.주민등록번호, r.전화번호, r.주소,
