@@ -17,10 +17,13 @@ public static class GyesanJusiksParser
         "비과세양도소득금액", "과세대상양도소득금액", "감면소득금액", "과세이연여부"
     ];
 
+    private static readonly System.Reflection.PropertyInfo[] Properties =
+        Columns.Select(c => typeof(GyesanJusiksRecord).GetProperty(c)!).ToArray();
+
     public static List<GyesanJusiksRecord> Parse(string pdfPath)
     {
         var words = PdfCoordDumper.Extract(pdfPath);
-        var mgmt = ParseHelper.ManagementNoRx.Match(PdfTextExtractor.ExtractAll(pdfPath));
+        var mgmt = ParseHelper.ManagementNoRx.Match(string.Join(" ", words.Select(w => w.Text)));
         var result = new List<GyesanJusiksRecord>();
 
         foreach (var page in words.GroupBy(w => w.Page).OrderBy(g => g.Key))
@@ -53,7 +56,7 @@ public static class GyesanJusiksParser
 
                 var rec = new GyesanJusiksRecord { 관리번호 = mgmt.Value, 원본파일 = Path.GetFileName(pdfPath) };
                 for (int i = 0; i < Columns.Length; i++)
-                    typeof(GyesanJusiksRecord).GetProperty(Columns[i])!.SetValue(rec, cells[i] ?? "");
+                    Properties[i].SetValue(rec, cells[i] ?? "");
                 result.Add(rec);
             }
         }
