@@ -47,7 +47,7 @@ public static class NapbuseoParser
         {
             if (line.Contains("상호") || line.Contains("성명"))
             {
-                var m = Regex.Match(line, @"(?:상호|성명)[^가-힣]*([가-힣]{2,5})");
+                var m = Regex.Match(line, @"(?:상호|성명)(?:\s*\((?:상호|성명)\))?[^가-힣]*([가-힣]{2,5})");
                 if (m.Success) return m.Groups[1].Value;
             }
         }
