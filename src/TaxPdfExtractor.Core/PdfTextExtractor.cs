@@ -14,7 +14,7 @@ public static class PdfTextExtractor
     /// </summary>
     public static List<string> ExtractLines(string pdfPath)
     {
-        var rawWords = new List<(double X, double Y, string Text)>();
+        var rawWords = new List<(int Page, double X, double Y, string Text)>();
 
         using (var doc = PdfDocument.Open(pdfPath))
         {
@@ -22,13 +22,13 @@ public static class PdfTextExtractor
             {
                 foreach (var word in page.GetWords())
                 {
-                    rawWords.Add((word.BoundingBox.Left, word.BoundingBox.Bottom, word.Text));
+                    rawWords.Add((page.Number, word.BoundingBox.Left, word.BoundingBox.Bottom, word.Text));
                 }
             }
         }
 
-        return rawWords.GroupBy(w => Math.Round(w.Y, 0))
-                       .OrderByDescending(g => g.Key)
+        return rawWords.GroupBy(w => (w.Page, Y: Math.Round(w.Y, 0)))
+                       .OrderBy(g => g.Key.Page).ThenByDescending(g => g.Key.Y)
                        .Select(g => string.Join(" ", g.OrderBy(w => w.X).Select(w => w.Text)))
                        .ToList();
     }

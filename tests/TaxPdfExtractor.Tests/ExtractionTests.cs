@@ -5,23 +5,25 @@ namespace TaxPdfExtractor.Tests;
 /// <summary>고객 폴더 하나에 서류 1장: FolderScanner.Scan이 유형을 판별하고 그 파서로 읽습니다.</summary>
 public class ExtractionTests
 {
-    private static FolderScanner.ScanResult ScanOne(params string[] lines)
+    private static FolderScanner.ScanResult ScanOne(params string[] lines) => ScanPages(lines);
+
+    private static FolderScanner.ScanResult ScanPages(params string[][] pages)
     {
         var root = TestPdf.NewRoot();
-        TestPdf.Lines(Path.Combine(root, "홍길동", "doc.pdf"), lines);
+        TestPdf.Pages(Path.Combine(root, "홍길동", "doc.pdf"), pages);
         return FolderScanner.Scan(root);
     }
 
     [Fact]
-    public void SingoNapbu_IsReadIntoItsList()
+    public void SingoNapbu_OfTwoPagesWithLinesAtTheSameHeights_IsReadIntoItsList()
     {
-        var result = ScanOne(
+        var result = ScanPages(new[] {
             "양도소득과세표준 신고 및 납부계산서",
             "관리번호 123-4567-1234567",
             "[√] 예정신고",
             "성 명 홍길동 주민등록번호 900101-1234567",
             "전 화 010-1234-5678",
-            "주 소 서울특별시 강남구 테헤란로 1",
+            "주 소 서울특별시 강남구 테헤란로 1" }, new[] {
             "양 도 소 득 금 액 50,000,000",
             "양 도 소 득 기 본 공 제 2,500,000",
             "과 세 표 준 47,500,000",
@@ -30,7 +32,7 @@ public class ExtractionTests
             "납 부 할 세 액 9,400,000",
             "분 납 할 세 액 4,000,000",
             "납 부 세 액 5,400,000",
-            "세무대리인 가나세무법인 (123-45-67890)");
+            "세무대리인 가나세무법인 (123-45-67890)" });
 
         var r = Assert.Single(result.SingoNapbu);
         Assert.Empty(result.Errors);
@@ -42,7 +44,7 @@ public class ExtractionTests
     }
 
     [Fact]
-    public void Jeopsujung_IsReadByWordCoordinates()
+    public void Jeopsujung_IsReadByWordCoordinates_OfItsOwnPage()
     {
         var root = TestPdf.NewRoot();
         TestPdf.Write(Path.Combine(root, "홍길동", "receipt.pdf"), 9, 595, new[]
@@ -62,7 +64,7 @@ public class ExtractionTests
             ("4,000,000", 200, 538), ("분납할세액", 40, 530),
             ("5,400,000", 200, 508), ("납부세액", 40, 500),
             ("첨부 양도소득과세표준 신고 및 납부계산서", 40, 470),
-        });
+        }, new[] { ("첨부서류 목록", 60.0, 760.0), ("담당 김철수", 60, 680), ("수수료 1,000", 60, 600) });
 
         var r = Assert.Single(FolderScanner.Scan(root).Jeopsujung);
 
@@ -100,7 +102,7 @@ public class ExtractionTests
     {
         var result = ScanOne(
             "양도소득에 대한 지방소득세 과세표준 및 세액신고서",
-            "[√] 예정신고",
+            "[ ] 예정신고 [√] 확정신고",
             "성 명 홍길동 주민등록번호 900101-1234567",
             "전 화 010-1234-5678",
             "주 소 서울특별시 강남구 테헤란로 1",
@@ -116,7 +118,7 @@ public class ExtractionTests
         Assert.Empty(result.Napbuseo);
         Assert.Equal(("홍길동", "doc.pdf", "홍길동", "900101-1234567", "010-1234-5678", "서울특별시 강남구 테헤란로 1"),
             (r.고객키, r.원본파일, r.성명, r.주민등록번호, r.전화번호, r.주소));
-        Assert.Equal(("예정신고", "2026-07-15", "47,500,000", "2%", "950,000", "940,000", "가나세무법인"),
+        Assert.Equal(("확정신고", "2026-07-15", "47,500,000", "2%", "950,000", "940,000", "가나세무법인"),
             (r.신고유형, r.양도일자, r.과세표준, r.세율, r.산출세액, r.납부할세액, r.세무대리인));
     }
 

@@ -25,8 +25,11 @@ internal static class TestPdf
     }
 
     /// <summary>위에서부터 한 줄씩 (x=40, 20pt 간격).</summary>
-    public static string Lines(string path, params string[] lines) =>
-        Write(path, 9, 595, lines.Select((l, i) => (l, 40.0, 800.0 - 20 * i)).ToArray());
+    public static string Lines(string path, params string[] lines) => Pages(path, lines);
+
+    /// <summary>쪽마다 같은 높이에서 시작해 한 줄씩.</summary>
+    public static string Pages(string path, params string[][] pages) =>
+        Write(path, 9, 595, pages.Select(lines => lines.Select((l, i) => (l, 40.0, 800.0 - 20 * i)).ToArray()).ToArray());
 
     /// <summary>새 빈 입력 폴더.</summary>
     public static string NewRoot() =>

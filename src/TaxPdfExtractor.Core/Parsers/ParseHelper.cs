@@ -53,12 +53,12 @@ public static class ParseHelper
         return "";
     }
 
-    /// <summary>체크박스 감지 (☑/✓/√ 또는 [ ]/[√]/[])</summary>
+    /// <summary>체크박스 감지 (☑/✓/√ 또는 [√]/[✓]; 빈 [ ]/[]는 체크 아님)</summary>
     public static string DetectChecked(string text, string[] options)
     {
         foreach (var option in options)
         {
-            var pattern = @"([☑✓√\[]\s*[√✓]?\s*\]?\s*" + Regex.Escape(option) + "|" + Regex.Escape(option) + @"\s*[☑✓√])";
+            var pattern = @"((?:\[\s*)?[☑✓√]\s*\]?\s*" + Regex.Escape(option) + "|" + Regex.Escape(option) + @"\s*[☑✓√])";
             if (Regex.IsMatch(text, pattern))
                 return option;
         }

@@ -36,7 +36,7 @@ public static class JeopsujungParser
         var lw = words.FirstOrDefault(w => w.Text == label);
         if (lw is null) return "";
         return words
-            .Where(w => Math.Abs(w.Y - lw.Y) < 3 && w.X > lw.X + lw.Width - 1)
+            .Where(w => w.Page == lw.Page && Math.Abs(w.Y - lw.Y) < 3 && w.X > lw.X + lw.Width - 1)
             .OrderBy(w => w.X)
             .FirstOrDefault()?.Text ?? "";
     }
@@ -47,7 +47,7 @@ public static class JeopsujungParser
         var lw = words.FirstOrDefault(w => w.Text == label);
         if (lw is null) return "";
         return words
-            .Where(w => Math.Abs(w.Y - lw.Y) < 3 && AmountRx.IsMatch(w.Text))
+            .Where(w => w.Page == lw.Page && Math.Abs(w.Y - lw.Y) < 3 && AmountRx.IsMatch(w.Text))
             .OrderBy(w => w.X)
             .FirstOrDefault()?.Text ?? "";
     }
@@ -58,7 +58,7 @@ public static class JeopsujungParser
         var lw = words.Where(w => w.Text == label).OrderBy(w => w.X).FirstOrDefault();
         if (lw is null) return "";
         return words
-            .Where(w => w.Y > lw.Y && w.Y <= lw.Y + yDelta && AmountRx.IsMatch(w.Text))
+            .Where(w => w.Page == lw.Page && w.Y > lw.Y && w.Y <= lw.Y + yDelta && AmountRx.IsMatch(w.Text))
             .OrderBy(w => w.X)
             .FirstOrDefault()?.Text ?? "";
     }
@@ -69,7 +69,7 @@ public static class JeopsujungParser
         var lw = words.FirstOrDefault(w => w.Text.Contains("성명"));
         if (lw is null) return "";
         return words
-            .Where(w => Math.Abs(w.Y - lw.Y) < 3 && w.X > lw.X && KorNameRx.IsMatch(w.Text))
+            .Where(w => w.Page == lw.Page && Math.Abs(w.Y - lw.Y) < 3 && w.X > lw.X && KorNameRx.IsMatch(w.Text))
             .OrderBy(w => w.X)
             .FirstOrDefault()?.Text ?? "";
     }
