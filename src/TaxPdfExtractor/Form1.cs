@@ -200,5 +200,5 @@ namespace TaxPdfExtractor
         }
     }
 
-    file static class Ext2 { public static string Join(this IEnumerable<string> s, string sep) => string.Join(sep, s); }
+    file static class StringJoinExtensions { public static string Join(this IEnumerable<string> s, string sep) => string.Join(sep, s); }
 }
