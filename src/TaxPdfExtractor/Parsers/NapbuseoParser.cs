@@ -10,7 +10,7 @@ public static class NapbuseoParser
         var lines = PdfTextExtractor.ExtractLines(pdfPath);
         var text = string.Join("\n", lines);
 
-        var r = new NapbuseoRecord
+        return new NapbuseoRecord
         {
             원본파일 = Path.GetFileName(pdfPath),
             전자납부번호 = FindElecNo(lines),
@@ -24,8 +24,6 @@ public static class NapbuseoParser
             세무서명 = FindTaxOffice(lines),
             납부구분 = DetermineType(text)
         };
-
-        return r;
     }
 
     private static string FindElecNo(List<string> lines)
